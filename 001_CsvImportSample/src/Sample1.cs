@@ -19,7 +19,7 @@ namespace CsvImportSample
 	MimePart part = (MimePart)mail[0];
 
             // Csvファイルの取得
-            TextFieldParser Parser = new TextFieldParser(part.ContentObject.Stream, Encoding.GetEncoding("Shift_JIS"));
+            TextFieldParser Parser = new TextFieldParser(part.Content.Stream, Encoding.GetEncoding("Shift_JIS"));
             Parser.TextFieldType = FieldType.Delimited;
             Parser.SetDelimiters(",");
 
